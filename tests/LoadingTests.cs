@@ -1,0 +1,19 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+public class LoadingTests
+{
+    [Fact]
+    public void TheLoadingSceneShowsTheSliderAfterThreeSecondsAndThenLoadsTheMenu()
+    {
+        TestGame.NewDevice();
+        Assert.Equal("Loading", SceneManager.GetActiveScene().name);
+        Engine.Run(2.9f);
+        Assert.Null(TestGame.Find<Slider>());
+        Engine.Run(1.1f);
+        Assert.Equal("Menu", SceneManager.GetActiveScene().name);
+        Assert.NotNull(TestGame.Find<MenuManager>());
+    }
+}
