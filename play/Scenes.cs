@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -46,6 +47,7 @@ public static class Scenes
         IapManager iap = menu.gameObject.AddComponent<IapManager>();
         Fill(lang);
         menu.codeMessage = lang.okmessageText;
+        menu.giftUrl = Path.Combine(AppContext.BaseDirectory, "giftcode.xml");
         Fill(menu);
         select.carCamera = new GameObject("carCamera").transform;
         select.camPoints = Enumerable.Range(0, 9).Select(i => Place(new GameObject("camPoint" + i), null, i * 10, 2, -5).transform).ToArray();

@@ -59,6 +59,8 @@ public class MenuManager : MonoBehaviour {
 
 	public List<string> mesCheck;
 
+	public string giftUrl = "http://welnerel.example/giftcode.xml"; // promosyon kod listesi
+
 	void Start () {
 		aManager = GameObject.Find ("AudioManager").GetComponent<AudioManager>();
 		laMenu = GameObject.Find ("LangMenu").GetComponent<LangMenu>();
@@ -100,16 +102,16 @@ public class MenuManager : MonoBehaviour {
 		if(!PlayerPrefs.HasKey("langKey")){ 
 			
 			if(Application.systemLanguage == SystemLanguage.English){ 
-				PlayerPrefs.SetInt("langKey", 1);
+				PlayerPrefs.SetInt("langKey", 0);
 			}
 			else if(Application.systemLanguage == SystemLanguage.German){
-				PlayerPrefs.SetInt("langKey", 2);
+				PlayerPrefs.SetInt("langKey", 1);
 			}
 			else if(Application.systemLanguage == SystemLanguage.Russian){
-				PlayerPrefs.SetInt("langKey", 3);
+				PlayerPrefs.SetInt("langKey", 2);
 			}
 			else if(Application.systemLanguage == SystemLanguage.Spanish){
-				PlayerPrefs.SetInt("langKey", 4);
+				PlayerPrefs.SetInt("langKey", 3);
 			}
 			else{
 				PlayerPrefs.SetInt("langKey", 0);
@@ -157,13 +159,13 @@ public class MenuManager : MonoBehaviour {
 
 		codeUpper = giftField.text.ToUpper();
 
-		giftCode = "//gift[@name='" + codeUpper + "']/ns:message";
+		giftCode = "//gift[@name='" + codeUpper + "']/message";
 
 		if (giftField.text != null && giftField.text.Length >= 3 && codeUpper.IndexOf ('\'') < 0) { // promosyon kod textbox kontrol islemi, input 3 poziston azsa uyari
 			XmlDocument docu = new XmlDocument(); 
 			XmlReaderSettings readerSettings = new XmlReaderSettings();
 			readerSettings.ProhibitDtd = true;
-			using (XmlReader reader = XmlReader.Create("http://welnerel.example/giftcode.xml", readerSettings)) {
+			using (XmlReader reader = XmlReader.Create(giftUrl, readerSettings)) {
 				docu.Load(reader); // API
 			}
 
