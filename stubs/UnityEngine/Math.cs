@@ -165,9 +165,10 @@ namespace UnityEngine
         public static float Abs(float f) => Math.Abs(f);
     }
 
+    /// <summary>Seeded with a fixed number, so that the same commands to the start give the same run.</summary>
     public static class Random
     {
-        static readonly System.Random generator = new System.Random();
+        static readonly System.Random generator = new System.Random(1);
 
         /// <summary>A whole number from min up to max, max excluded.</summary>
         public static int Range(int min, int max) => generator.Next(min, max);
