@@ -111,7 +111,7 @@ public static class Scenes
         }
         mission.parkPointsParent = spots.transform;
         Box(Place(new GameObject("Wall"), null, 27, carStart.y, carStart.z), 4, 4, 8, false).tag = "crashtag";
-        HomeManager home = Box(Place(new GameObject("Garage"), null, carStart.x - 6, carStart.y, carStart.z - 5), 4, 4, 4, true).AddComponent<HomeManager>();
+        HomeManager home = Box(Place(new GameObject("Garage"), null, carStart.x - 4, carStart.y, carStart.z - 5), 4, 4, 4, true).AddComponent<HomeManager>();
 
         GameObject route = new GameObject("TrafficRoute");
         foreach ((float x, float z) in new[] { (-10f, 40f), (-10f, 80f), (-30f, 80f), (-30f, 40f) })
