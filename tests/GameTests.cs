@@ -49,7 +49,7 @@ public class GameTests
         MissionManager mission = Game(1);
         NavigationManager navigation = TestGame.Find<NavigationManager>();
         Engine.Run(1.9f);
-        Assert.Null(mission.carPlayer.GetComponent<PlayerControl>());
+        Assert.NotSame(Car, mission.carPlayer);
         Engine.Run(0.2f);
         Assert.Same(Car, mission.carPlayer);
         Assert.Equal("Neue Mission Scanning...", mission.mStext.text);

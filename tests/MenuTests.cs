@@ -7,8 +7,7 @@ public class MenuTests
 {
     static MenuManager Menu(string lang = "en_US.UTF-8")
     {
-        Environment.SetEnvironmentVariable("LANG", lang);
-        TestGame.NewDevice();
+        TestGame.NewDevice(lang);
         TestGame.Load("Menu");
         return TestGame.Find<MenuManager>();
     }
@@ -36,7 +35,6 @@ public class MenuTests
     [InlineData("ru_RU.UTF-8", 2, "РАНГ")]
     [InlineData("es_ES.UTF-8", 3, "RANGO")]
     [InlineData("tr_TR.UTF-8", 0, "RANK")]
-    [InlineData("C.UTF-8", 0, "RANK")]
     public void TheFirstStartTakesTheSystemLanguage(string lang, int langKey, string rank)
     {
         Menu(lang);

@@ -8,8 +8,9 @@ using Xunit;
 /// <summary>Starts the game as play does, on a new device, and loads scenes as the scripts do.</summary>
 public static class TestGame
 {
-    public static void NewDevice()
+    public static void NewDevice(string lang = "en_US.UTF-8")
     {
+        System.Environment.SetEnvironmentVariable("LANG", lang);
         PlayerPrefs.DeleteAll();
         Input.axes.Clear();
         Engine.quit = false;
