@@ -193,12 +193,14 @@ public static class Scenes
     static void Hide(params UnityEngine.Object[] things)
     {
         foreach (UnityEngine.Object thing in things)
-            ((thing as Component)?.gameObject ?? (GameObject)thing).SetActive(false);
+            Of(thing).SetActive(false);
     }
 
     static void Under(UnityEngine.Object parent, params UnityEngine.Object[] children)
     {
         foreach (UnityEngine.Object child in children)
-            ((child as Component)?.gameObject ?? (GameObject)child).transform.SetParent(((parent as Component)?.gameObject ?? (GameObject)parent).transform, false);
+            Of(child).transform.SetParent(Of(parent).transform, false);
     }
+
+    static GameObject Of(UnityEngine.Object thing) => (thing as Component)?.gameObject ?? (GameObject)thing;
 }
