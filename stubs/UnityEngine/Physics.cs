@@ -51,9 +51,10 @@ namespace UnityEngine
 
         static bool Overlap(Collider a, Collider b)
         {
+            Vector3 aMin = a.min, aMax = a.max, bMin = b.min, bMax = b.max;
             for (int axis = 0; axis < 3; axis++)
             {
-                if (a.min[axis] >= b.max[axis] || b.min[axis] >= a.max[axis])
+                if (aMin[axis] >= bMax[axis] || bMin[axis] >= aMax[axis])
                     return false;
             }
             return true;
@@ -114,11 +115,12 @@ namespace UnityEngine
             Vector3 d = direction.normalized;
             foreach (Collider c in Active)
             {
+                Vector3 min = c.min, max = c.max;
                 float enter = 0, exit = float.MaxValue;
                 bool inside = true;
                 for (int axis = 0; axis < 3 && enter <= exit; axis++)
                 {
-                    float o = origin[axis], lo = c.min[axis], hi = c.max[axis];
+                    float o = origin[axis], lo = min[axis], hi = max[axis];
                     inside &= o > lo && o < hi;
                     if (Math.Abs(d[axis]) < 1e-9f)
                     {
