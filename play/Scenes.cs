@@ -21,7 +21,7 @@ public static class Scenes
         SceneManager.Register("Loading", Loading);
         SceneManager.Register("Menu", Menu);
         SceneManager.Register("Game", Game);
-        SceneManager.LoadSceneAsync(0);
+        SceneManager.LoadScene("Loading");
         Engine.Frame();
     }
 

@@ -1,6 +1,7 @@
 // Stand-in for Unity's SceneManager: a list of scenes, each a name and a builder that creates what the
 // scene file would hold. A load takes effect at the end of the frame: the old scene's objects go, with
-// their invokes and coroutines, and the builder runs.
+// their invokes and coroutines, and the builder runs. An async load first raises its progress over about
+// half a second of frames and takes effect when it reaches 0.9.
 using System;
 using System.Collections.Generic;
 
@@ -45,6 +46,11 @@ namespace UnityEngine.SceneManagement
         {
             if (pending < 0)
                 return;
+            if (operation != null && operation.progress < 0.9f)
+            {
+                operation.progress = Math.Min(0.9f, operation.progress + 0.03f);
+                return;
+            }
             active = pending;
             pending = -1;
             Engine.Clear();
