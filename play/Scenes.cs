@@ -55,7 +55,8 @@ public static class Scenes
         Fill(select);
         Fill(iap);
         Hide(menu.optionMenu, menu.shopMenu, menu.carMenu, menu.icCanvas, menu.okcCanvas, menu.gcdCanvas,
-            menu.buyTrue, menu.buyFalse, select.lockedCar, select.BuyCar, select.PlayCar, iap.buypackCanvas);
+            menu.buyTrue, menu.buyFalse, select.lockedCar, select.BuyCar, select.PlayCar, iap.buypackCanvas,
+            lang.buyPackfailText);
 
         Under(menu.mainMenu, lang.carSelectText, lang.shopSelectText, lang.settingsSelectText);
         Under(menu.optionMenu, lang.optitleText, lang.opbMenu, lang.opMStitle, menu.radioOn, lang.rcText, menu.sfxOn,
@@ -70,7 +71,7 @@ public static class Scenes
         Under(menu.shopMenu, lang.shopbackMenu, lang.bronzepackText, iap.bronzeText, lang.silverpackText, iap.silverText,
             lang.goldpackText, iap.goldText, menu.noadsPackbutton, iap.buypackCanvas);
         Under(menu.noadsPackbutton, lang.noadspackText, iap.noadsText);
-        Under(iap.buypackCanvas, iap.buypackText, iap.buypackEarn, lang.buyPackfailText);
+        Under(iap.buypackCanvas, iap.buypackText, iap.buypackEarn);
         Under(menu.carMenu, lang.csbackText, select.carImage, select.carSelectTitle, select.leftAr, select.rightAr,
             select.BuyCar, select.PlayCar, select.lockedCar, menu.buyTrue, menu.buyFalse);
         Under(select.BuyCar, select.buycarText);

@@ -63,12 +63,14 @@ public class ShopTests
     public void AGrantedPurchaseAddsItsCoinsAndShowsThePanelForFiveSeconds(string product, int coins, int noAds, string title)
     {
         IapManager shop = Shop();
+        shop.MManager.shopOpenMenu();
         PlayerPrefs.SetInt("coinKey", 5);
         Assert.Equal(PurchaseProcessingResult.Complete, shop.ProcessPurchase(new PurchaseEventArgs(new Product(product))));
         Assert.Equal((coins + 5, noAds), (PlayerPrefs.GetInt("coinKey"), PlayerPrefs.GetInt("noadsKey")));
         Assert.Equal((coins + 5).ToString(), shop.MManager.coinText.text);
         Assert.Equal(noAds == 0, shop.MManager.noadsPackbutton.activeSelf);
-        Assert.Equal((title, true), (shop.buypackText.text, shop.buypackCanvas.activeSelf));
+        Assert.Equal((title, true, false), (shop.buypackText.text, shop.buypackCanvas.activeSelf,
+            TestGame.Find<LangMenu>().buyPackfailText.gameObject.activeInHierarchy));
         Engine.Run(5.1f);
         Assert.False(shop.buypackCanvas.activeSelf);
     }
