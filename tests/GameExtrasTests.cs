@@ -1,16 +1,12 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
+using static TestGame;
 
 public class GameExtrasTests
 {
-    static GameObject Car => GameObject.FindGameObjectWithTag("playerCar");
-
-    static void Click(string method) => Commands.Run("click " + method);
-
     static void Near(Vector3 expected, Vector3 actual) => Assert.True(Vector3.Distance(expected, actual) < 0.1f, expected + " != " + actual);
 
     [Fact]

@@ -1,6 +1,6 @@
-using System;
 using UnityEngine;
 using Xunit;
+using static TestGame;
 
 public class GameTests
 {
@@ -23,10 +23,6 @@ public class GameTests
         Car.transform.position = mission.targetPark.position;
         return mission;
     }
-
-    static GameObject Car => GameObject.FindGameObjectWithTag("playerCar");
-
-    static bool Playing(string sound) => Array.Find(TestGame.Find<AudioManager>().listSounds, s => s.soundName == sound).soundSource.isPlaying;
 
     [Fact]
     public void TheHudShowsTheStoredCoinsRankCarAndLanguage()

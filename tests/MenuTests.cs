@@ -2,6 +2,7 @@ using System;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
+using static TestGame;
 
 public class MenuTests
 {
@@ -11,10 +12,6 @@ public class MenuTests
         TestGame.Load("Menu");
         return TestGame.Find<MenuManager>();
     }
-
-    static void Click(string method) => Commands.Run("click " + method);
-
-    static bool Playing(string sound) => Array.Find(TestGame.Find<AudioManager>().listSounds, s => s.soundName == sound).soundSource.isPlaying;
 
     static bool Shown(GameObject panel) => panel.activeInHierarchy;
 

@@ -28,4 +28,11 @@ public static class TestGame
     public static T Find<T>() where T : Object => Object.FindObjectOfType<T>();
 
     public static GameObject Named(string name) => GameObject.Find(name);
+
+    public static GameObject Car => GameObject.FindGameObjectWithTag("playerCar");
+
+    /// <summary>What a button's onClick does, as the start's `click` command.</summary>
+    public static void Click(string method) => Commands.Run("click " + method);
+
+    public static bool Playing(string sound) => System.Array.Find(Find<AudioManager>().listSounds, s => s.soundName == sound).soundSource.isPlaying;
 }
