@@ -165,8 +165,15 @@ public class MenuManager : MonoBehaviour {
 			XmlDocument docu = new XmlDocument(); 
 			XmlReaderSettings readerSettings = new XmlReaderSettings();
 			readerSettings.ProhibitDtd = true;
-			using (XmlReader reader = XmlReader.Create(giftUrl, readerSettings)) {
-				docu.Load(reader); // API
+			try {
+				using (XmlReader reader = XmlReader.Create(giftUrl, readerSettings)) {
+					docu.Load(reader); // API
+				}
+			}
+			catch (System.Exception) { // baglanti yoksa veya liste okunamazsa uyari
+				icCanvas.gameObject.SetActive (true);
+				Invoke ("closeOpCanvas", 3f);
+				return;
 			}
 
 			XmlNode citeNode = docu.SelectSingleNode(giftCode); // giftcode cagri

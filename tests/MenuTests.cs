@@ -144,6 +144,19 @@ public class MenuTests
     }
 
     [Fact]
+    public void AnUnreachableCodeListShowsTheFailureAndGivesNothing()
+    {
+        MenuManager menu = Menu();
+        menu.giftUrl = "http://localhost:1/giftcode.xml";
+        Click("MenuManager.optionOpenMenu");
+        Commands.Run("type giftField WELCOME");
+        Click("MenuManager.GiftSend");
+        Assert.Equal((0, 0, true, false), (PlayerPrefs.GetInt("coinKey"), PlayerPrefs.GetInt("giftKey"), Shown(menu.icCanvas), Shown(menu.gcdCanvas)));
+        Engine.Run(3.1f);
+        Assert.False(Shown(menu.icCanvas));
+    }
+
+    [Fact]
     public void TheArrowsWalkThroughTheCarsWithTheirLocksAndButtons()
     {
         Menu();
