@@ -170,10 +170,8 @@ public class MenuManager : MonoBehaviour {
 					docu.Load(reader); // API
 				}
 			}
-			catch (System.Exception) { // baglanti yoksa veya liste okunamazsa uyari
-				icCanvas.gameObject.SetActive (true);
-				Invoke ("closeOpCanvas", 3f);
-				return;
+			catch (System.Exception) { // baglanti yoksa veya liste okunamazsa bos liste, kod bulunmaz uyarisi
+				docu = new XmlDocument();
 			}
 
 			XmlNode citeNode = docu.SelectSingleNode(giftCode); // giftcode cagri
