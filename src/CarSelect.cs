@@ -136,7 +136,7 @@ public class CarSelect : MonoBehaviour
     public void changeEdits()
     {
         // Indexed by langKey, which must stay within 0..4.
-        string[] languageSelect = new string[] { "LOCKED (RANK ", "VERSCHLOSSEN (RANG ", "ЗАПЕРТЫЙ (РАНГ ", "BLOQUEADO (RANGO ", "KİTLİ (RÜTBE " }; ;
+        string[] languageSelect = new string[] { "LOCKED (RANK ", "VERSCHLOSSEN (RANG ", "ЗАПЕРТЫЙ (РАНГ ", "BLOQUEADO (RANGO ", "KİTLİ (RÜTBE " };
        
         int getLangId = PlayerPrefs.GetInt("langKey");
         carImage.sprite = carSprites[carPrefIndex];

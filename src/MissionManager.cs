@@ -151,7 +151,7 @@ public class MissionManager : MonoBehaviour {
 				passedXp.text = mWonXp.ToString () + " XP"; // passedXp text value
 				CompletedMission (); // nav manager ve diger islemler duzenlenir
 				CompletePrefs (); // prefs bitirme
-				Invoke ("disableMui", (float)3f); // ui mission passed ekranı kapatma
+				Invoke ("disableMui", 3f); // ui mission passed ekranı kapatma
 
 			}
 
@@ -244,7 +244,7 @@ public class MissionManager : MonoBehaviour {
 		FindObjectOfType<AudioManager> ().soundSfx ("gasfx"); // login fx play
 
 		gmCoin = PlayerPrefs.GetInt(gameManager.coinKey); // gamemanager coin value play i
-		gmCoin = (int)gmCoin + mWonCoin; // gamemanager coin value play and the passed park reward coin
+		gmCoin = gmCoin + mWonCoin; // gamemanager coin value play and the passed park reward coin
 		PlayerPrefs.SetInt (gameManager.coinKey, gmCoin); // coin value set an save
 		gameManager.coinText.text = gmCoin.ToString (); // game info coin value
 		xpSlider.gameObject.SetActive (true);

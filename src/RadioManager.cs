@@ -109,7 +109,7 @@ public class RadioManager : MonoBehaviour {
 
 		int randomTitle = Random.Range (0, radioTitles.Length);
 		int trackTitle = radioTrack -1;
-		radioTitle.text = radioUUs[langIndex] + radioTitles [randomTitle].ToString ();;
+		radioTitle.text = radioUUs[langIndex] + radioTitles [randomTitle].ToString ();
 
 
 		radioText.text = radioLines [trackTitle].ToString ();
