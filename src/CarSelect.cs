@@ -43,7 +43,7 @@ public class CarSelect : MonoBehaviour
         carCamera.transform.position = camPoints[activeCarPref].transform.position;
         carPrefIndex = activeCarPref;
         carImage.sprite = carSprites[carPrefIndex];
-        carSelectTitle.text = carInfoManager.carNames[carPrefIndex].ToString().ToUpper();
+        carSelectTitle.text = carInfoManager.carNames[carPrefIndex].ToUpper();
         // "#,#" groups thousands with the culture separator, so 25000 shows as "25,000 P". A price
         // of 0 formats to nothing and shows only " P".
         buycarText.text = carInfoManager.carPrices[carPrefIndex].ToString("#,#") + " P";
@@ -141,7 +141,7 @@ public class CarSelect : MonoBehaviour
         int getLangId = PlayerPrefs.GetInt("langKey");
         carImage.sprite = carSprites[carPrefIndex];
         carCamera.transform.position = camPoints[carPrefIndex].transform.position;
-        carSelectTitle.text = carInfoManager.carNames[carPrefIndex].ToString().ToUpper();
+        carSelectTitle.text = carInfoManager.carNames[carPrefIndex].ToUpper();
         buycarText.text = carInfoManager.carPrices[carPrefIndex].ToString("#,#") + " P";
         // Hidden first so that cars without a rank lock clear the panel left by a locked one.
         lockedCar.gameObject.SetActive(false);

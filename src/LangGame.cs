@@ -44,7 +44,7 @@ public class LangGame : MonoBehaviour
                                "RANGO",
                                "RÜTBE"
         };
-        GameLeveltext.text = gamelevel[langIndex].ToString();
+        GameLeveltext.text = gamelevel[langIndex];
 
         string[] gargTitleIndex = { "DO YOU WANT TO GO TO THE GARAGE?",
                                     "WOLLEN SIE ZUR GARAGE GEHEN?",
@@ -52,7 +52,7 @@ public class LangGame : MonoBehaviour
                                     "¿QUIERES IR AL GARAJE?",
                                     "GARAJA GİTMEK İSTİYOR MUSUN?"
         };
-        gargTitle.text = gargTitleIndex[langIndex].ToString();
+        gargTitle.text = gargTitleIndex[langIndex];
 
         string[] garaGotextIndex = { "GO",
                                     "GEHEN",
@@ -60,7 +60,7 @@ public class LangGame : MonoBehaviour
                                     "IR",
                                     "GİT"
         };
-        garaGotext.text = garaGotextIndex[langIndex].ToString();
+        garaGotext.text = garaGotextIndex[langIndex];
 
         string[] resumetextIndex = { "RESUME",
                                     "FORTSETZEN",
@@ -68,7 +68,7 @@ public class LangGame : MonoBehaviour
                                     "CURRÍCULUM",
                                     "DEVAM ET"
         };
-        resumeText.text = resumetextIndex[langIndex].ToString();
+        resumeText.text = resumetextIndex[langIndex];
 
         string[] menubackTextIndex = { "MAIN MENU",
                                     "HAUPTMENÜ",
@@ -76,7 +76,7 @@ public class LangGame : MonoBehaviour
                                     "MENÚ PRINCIPAL",
                                     "ANA MENÜ"
         };
-        menubackText.text = menubackTextIndex[langIndex].ToString();
+        menubackText.text = menubackTextIndex[langIndex];
 
         string[] exitTextIndex = { "EXIT GAME",
                                     "SPIEL VERLASSEN",
@@ -84,7 +84,7 @@ public class LangGame : MonoBehaviour
                                     "SALIR DEL JUEGO",
                                     "OYUNDAN ÇIK"
         };
-        exitText.text = exitTextIndex[langIndex].ToString();
+        exitText.text = exitTextIndex[langIndex];
 
         string[] passedTitleIndex = { "MISSION PASSED",
                                     "MISSION ERFÜLLT",
@@ -92,7 +92,7 @@ public class LangGame : MonoBehaviour
                                     "MISIÓN CUMPLIDA",
                                     "GÖREV BAŞARILI"
         };
-        passedTitle.text = passedTitleIndex[langIndex].ToString();
+        passedTitle.text = passedTitleIndex[langIndex];
 
         string[] rankUpIndex = { "NEW RANK",
                                 "NEUER RANG",
@@ -100,7 +100,7 @@ public class LangGame : MonoBehaviour
                                 "NUEVO RANGO",
                                 "YENİ RÜTBE"
         };
-        rankUp.text = rankUpIndex[langIndex].ToString();
+        rankUp.text = rankUpIndex[langIndex];
 
         string[] failedTitleIndex = { "FAILED",
                                 "GESCHEITERT",
@@ -108,7 +108,7 @@ public class LangGame : MonoBehaviour
                                 "HA FALLADO",
                                 "BAŞARISIZ"
         };
-        failedTitle.text = failedTitleIndex[langIndex].ToString();
+        failedTitle.text = failedTitleIndex[langIndex];
 
         string[] failedTextIndex = { "You need to drive the car more carefully :)",
                                 "Sie müssen das Auto genauer fahren :)",
@@ -116,6 +116,6 @@ public class LangGame : MonoBehaviour
                                 "Necesitas conducir el auto con más cuidado :)",
                                 "Arabayı daha dikkatli kullanman gerekiyor :)"
         };
-        failedText.text = failedTextIndex[langIndex].ToString();
+        failedText.text = failedTextIndex[langIndex];
     }
 }

@@ -113,11 +113,11 @@ public class LangMenu : MonoBehaviour
 
         if (langIndex == 0)
         {
-            enText.text = langOptionEn[0].ToString();
-            deText.text = langOptionEn[1].ToString();
-            esText.text = langOptionEn[3].ToString();
-            ruText.text = langOptionEn[2].ToString();
-            trText.text = langOptionEn[4].ToString();
+            enText.text = langOptionEn[0];
+            deText.text = langOptionEn[1];
+            esText.text = langOptionEn[3];
+            ruText.text = langOptionEn[2];
+            trText.text = langOptionEn[4];
 
             enCheck.gameObject.SetActive(true);
             deCheck.gameObject.SetActive(false);
@@ -128,11 +128,11 @@ public class LangMenu : MonoBehaviour
 
         if (langIndex == 1)
         {
-            enText.text = langOptionDe[0].ToString();
-            deText.text = langOptionDe[1].ToString();
-            esText.text = langOptionDe[3].ToString();
-            ruText.text = langOptionDe[2].ToString();
-            trText.text = langOptionDe[4].ToString();
+            enText.text = langOptionDe[0];
+            deText.text = langOptionDe[1];
+            esText.text = langOptionDe[3];
+            ruText.text = langOptionDe[2];
+            trText.text = langOptionDe[4];
 
             enCheck.gameObject.SetActive(false);
             deCheck.gameObject.SetActive(true);
@@ -143,11 +143,11 @@ public class LangMenu : MonoBehaviour
 
         if (langIndex == 2)
         {
-            enText.text = langOptionRu[0].ToString();
-            deText.text = langOptionRu[1].ToString();
-            esText.text = langOptionRu[3].ToString();
-            ruText.text = langOptionRu[2].ToString();
-            trText.text = langOptionRu[4].ToString();
+            enText.text = langOptionRu[0];
+            deText.text = langOptionRu[1];
+            esText.text = langOptionRu[3];
+            ruText.text = langOptionRu[2];
+            trText.text = langOptionRu[4];
 
             enCheck.gameObject.SetActive(false);
             deCheck.gameObject.SetActive(false);
@@ -158,11 +158,11 @@ public class LangMenu : MonoBehaviour
 
         if (langIndex == 3)
         {
-            enText.text = langOptionEs[0].ToString();
-            deText.text = langOptionEs[1].ToString();
-            esText.text = langOptionEs[3].ToString();
-            ruText.text = langOptionEs[2].ToString();
-            trText.text = langOptionEs[4].ToString();
+            enText.text = langOptionEs[0];
+            deText.text = langOptionEs[1];
+            esText.text = langOptionEs[3];
+            ruText.text = langOptionEs[2];
+            trText.text = langOptionEs[4];
 
             enCheck.gameObject.SetActive(false);
             deCheck.gameObject.SetActive(false);
@@ -173,11 +173,11 @@ public class LangMenu : MonoBehaviour
 
         if (langIndex == 4)
         {
-            enText.text = langOptionTr[0].ToString();
-            deText.text = langOptionTr[1].ToString();
-            esText.text = langOptionTr[3].ToString();
-            ruText.text = langOptionTr[2].ToString();
-            trText.text = langOptionTr[4].ToString();
+            enText.text = langOptionTr[0];
+            deText.text = langOptionTr[1];
+            esText.text = langOptionTr[3];
+            ruText.text = langOptionTr[2];
+            trText.text = langOptionTr[4];
 
             enCheck.gameObject.SetActive(false);
             deCheck.gameObject.SetActive(false);
@@ -194,9 +194,9 @@ public class LangMenu : MonoBehaviour
                                     "VOLVER AL MENÚ",
                                     "MENÜYE DÖN"
         };
-        shopbackMenu.text = buttonBackCat[langIndex].ToString();
-        csbackText.text = buttonBackCat[langIndex].ToString();
-        opbMenu.text = buttonBackCat[langIndex].ToString();
+        shopbackMenu.text = buttonBackCat[langIndex];
+        csbackText.text = buttonBackCat[langIndex];
+        opbMenu.text = buttonBackCat[langIndex];
 
 
         string[] RankTitleCat = { "RANK",
@@ -205,7 +205,7 @@ public class LangMenu : MonoBehaviour
                                   "RANGO",
                                   "RÜTBE"
         };
-        rankTitle.text = RankTitleCat[langIndex].ToString();
+        rankTitle.text = RankTitleCat[langIndex];
 
 
         string[] buyShopCarText = { "You bought a new car.",
@@ -214,7 +214,7 @@ public class LangMenu : MonoBehaviour
                                     "Usted compró un auto nuevo.",
                                     "Yeni bir araba aldınız."
         };
-        carBuytruetext.text = buyShopCarText[langIndex].ToString();
+        carBuytruetext.text = buyShopCarText[langIndex];
 
         string[] buyShopCarbuyText = { "BUY P-COIN",
                                        "P-COIN KAUFEN",
@@ -222,7 +222,7 @@ public class LangMenu : MonoBehaviour
                                        "COMPRAR P-COIN",
                                        "P-COIN AL"
         };
-        buyShopcarText.text = buyShopCarbuyText[langIndex].ToString();
+        buyShopcarText.text = buyShopCarbuyText[langIndex];
 
         string[] buyShopCarFalseText = { "You do not have enough P-Coin.",
                                          "Du hast nicht genug P-Coin.",
@@ -230,7 +230,7 @@ public class LangMenu : MonoBehaviour
                                          "No tienes suficiente P-Coin.",
                                          "Yeterli miktarda P-Coin sahibi değilsiniz."
         };
-        carBuyfalsetext.text = buyShopCarFalseText[langIndex].ToString();
+        carBuyfalsetext.text = buyShopCarFalseText[langIndex];
 
 
 
@@ -240,7 +240,7 @@ public class LangMenu : MonoBehaviour
                                        "JUGAR",
                                        "OYNA"
         };
-        carplayText.text = playCarButtonText[langIndex].ToString();
+        carplayText.text = playCarButtonText[langIndex];
 
 
 
@@ -250,7 +250,7 @@ public class LangMenu : MonoBehaviour
                                     "IDIOMAS",
                                     "DİLLER"
         };
-        opLangTitle.text = languageTitle[langIndex].ToString();
+        opLangTitle.text = languageTitle[langIndex];
 
 
         string[] carselectTitle = { "CAR SELECT",
@@ -259,7 +259,7 @@ public class LangMenu : MonoBehaviour
                                     "SELECCIONAR COCHE",
                                     "ARABA SEÇ"
         };
-        carSelectText.text = carselectTitle[langIndex].ToString();
+        carSelectText.text = carselectTitle[langIndex];
 
         string[] shoptitle = { "SHOP",
                                 "GESCHÄFT",
@@ -267,7 +267,7 @@ public class LangMenu : MonoBehaviour
                                 "TIENDA",
                                 "MARKET"
         };
-        shopSelectText.text = shoptitle[langIndex].ToString();
+        shopSelectText.text = shoptitle[langIndex];
 
         string[] optionstitle = { "OPTIONS",
                                 "OPTIONEN",
@@ -275,8 +275,8 @@ public class LangMenu : MonoBehaviour
                                 "OPCIONES",
                                 "SEÇENEKLER"
         };
-        settingsSelectText.text = optionstitle[langIndex].ToString();
-        optitleText.text = optionstitle[langIndex].ToString();
+        settingsSelectText.text = optionstitle[langIndex];
+        optitleText.text = optionstitle[langIndex];
 
 
         string[] opMenutitle = { "AUDIO",
@@ -285,7 +285,7 @@ public class LangMenu : MonoBehaviour
                                 "AUDIO",
                                 "SES"
         };
-        opMStitle.text = opMenutitle[langIndex].ToString();
+        opMStitle.text = opMenutitle[langIndex];
 
 
         string[] radiocanttitle = { "Radio (Game Music)",
@@ -294,7 +294,7 @@ public class LangMenu : MonoBehaviour
                                 "Radio (Música Juego)",
                                 "Radyo (Oyun Müziği)"
         };
-        rcText.text = radiocanttitle[langIndex].ToString();
+        rcText.text = radiocanttitle[langIndex];
 
         string[] sfxtitle = { "Sound Effects",
                                 "Soundeffekte",
@@ -302,7 +302,7 @@ public class LangMenu : MonoBehaviour
                                 "Efectos de sonido",
                                 "Ses Efektleri"
         };
-        sfxcText.text = sfxtitle[langIndex].ToString();
+        sfxcText.text = sfxtitle[langIndex];
 
         string[] mmtitle = { "Menu Music",
                                 "Menü Musik",
@@ -310,7 +310,7 @@ public class LangMenu : MonoBehaviour
                                 "Menú de Música",
                                 "Menü Müziği"
         };
-        mmcText.text = mmtitle[langIndex].ToString();
+        mmcText.text = mmtitle[langIndex];
 
 
         string[] coditetitle = { "CODE",
@@ -319,7 +319,7 @@ public class LangMenu : MonoBehaviour
                                 "CÓDIGO",
                                 "KOD"
         };
-        opCodetitle.text = coditetitle[langIndex].ToString();
+        opCodetitle.text = coditetitle[langIndex];
 
 
         string[] buttonSended = { "SEND",
@@ -328,7 +328,7 @@ public class LangMenu : MonoBehaviour
                                 "ENVIAR",
                                 "GÖNDER"
         };
-        codebutText.text = buttonSended[langIndex].ToString();
+        codebutText.text = buttonSended[langIndex];
 
         string[] codeStatus = { "INVALID CODE",
                                 "UNGÜLTIGER CODE",
@@ -336,7 +336,7 @@ public class LangMenu : MonoBehaviour
                                 "CODIGO INVALIDO",
                                 "GEÇERSİZ KOD"
         };
-        codeStatustext.text = codeStatus[langIndex].ToString();
+        codeStatustext.text = codeStatus[langIndex];
 
         string[] codeMessageStatus = { "This field is off because you are already using code.",
                                 "Dieses Feld ist deaktiviert, da Sie bereits Code verwenden.",
@@ -344,7 +344,7 @@ public class LangMenu : MonoBehaviour
                                 "Este campo está desactivado porque ya está usando el código.",
                                 "Kod hakkınızı kullandığınız için bu alan kapalı."
         };
-        codeMessage.text = codeMessageStatus[langIndex].ToString();
+        codeMessage.text = codeMessageStatus[langIndex];
 
         string[] okmessage = { " give you +15,000 P coin.",
                                 " geben dir +15.000 P-Münze.",
@@ -352,7 +352,7 @@ public class LangMenu : MonoBehaviour
                                 " te da una moneda de +15,000 P",
                                 " size +15,000 P coin hediye etti."
         };
-        okmessageText.text = okmessage[langIndex].ToString();
+        okmessageText.text = okmessage[langIndex];
 
 
 
@@ -362,7 +362,7 @@ public class LangMenu : MonoBehaviour
                                      "PAQUETE DE BRONCE",
                                      "BRONZ PAKET"
             };
-        bronzepackText.text = BronzetextIndex[langIndex].ToString();
+        bronzepackText.text = BronzetextIndex[langIndex];
 
         string[] SilvertextIndex = { "SILVER PACK",
                                      "SILBER PACK",
@@ -370,7 +370,7 @@ public class LangMenu : MonoBehaviour
                                      "PAQUETE DE PLATA",
                                      "GÜMÜŞ PAKET"
             };
-        silverpackText.text = SilvertextIndex[langIndex].ToString();
+        silverpackText.text = SilvertextIndex[langIndex];
 
         string[] GoldtextIndex = { "GOLD PACK",
                                    "GOLD PACK",
@@ -378,7 +378,7 @@ public class LangMenu : MonoBehaviour
                                    "PAQUETE DE ORO",
                                    "ALTIN PAKET"
             };
-        goldpackText.text = GoldtextIndex[langIndex].ToString();
+        goldpackText.text = GoldtextIndex[langIndex];
 
         string[] NoadstextIndex = { "REMOVE ADS",
                                     "ANZEIGEN ENTFERNEN",
@@ -386,7 +386,7 @@ public class LangMenu : MonoBehaviour
                                     "QUITAR ANUNCIOS",
                                     "REKLAMLARI KALDIR"
             };
-        noadspackText.text = NoadstextIndex[langIndex].ToString();
+        noadspackText.text = NoadstextIndex[langIndex];
 
 
         string[] buyfailtext = { "Purchase failed.",
@@ -395,7 +395,7 @@ public class LangMenu : MonoBehaviour
                                 "La compra falló.",
                                 "Satın alma başarısız oldu."
         };
-        buyPackfailText.text = buyfailtext[langIndex].ToString();
+        buyPackfailText.text = buyfailtext[langIndex];
 
     }
 

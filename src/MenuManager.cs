@@ -199,7 +199,7 @@ public class MenuManager : MonoBehaviour {
 
 				// mes filitre parse ciktiyi
 				mesCheck = citeNode.InnerText.Split (' ').ToList ();
-				codeMessage.text = mesCheck [0].ToString() + codeMessage.text; // promosyon kod tipine gore mesaj yazdir
+				codeMessage.text = mesCheck [0] + codeMessage.text; // promosyon kod tipine gore mesaj yazdir
 
 				// canvas okey aktif
 				okcCanvas.gameObject.SetActive (true);

@@ -109,10 +109,10 @@ public class RadioManager : MonoBehaviour {
 
 		int randomTitle = Random.Range (0, radioTitles.Length);
 		int trackTitle = radioTrack -1;
-		radioTitle.text = radioUUs[langIndex] + radioTitles [randomTitle].ToString ();
+		radioTitle.text = radioUUs[langIndex] + radioTitles [randomTitle];
 
 
-		radioText.text = radioLines [trackTitle].ToString ();
+		radioText.text = radioLines [trackTitle];
 
 		radioCanvas.gameObject.SetActive (true);
 	}
