@@ -57,13 +57,10 @@ public class AudioManager : MonoBehaviour
         if (s != null)
             s.soundSource.Stop();
     }
-    /// <summary>
-    /// The value passed as time becomes the source volume directly.
-    /// </summary>
-    public void soundVol(string name, float time)
+    public void soundVol(string name, float volume)
     {
         Sound s = System.Array.Find(listSounds, sound => sound.soundName == name);
         if (s != null)
-            s.soundSource.volume = time;
+            s.soundSource.volume = volume;
     }
 }

@@ -172,10 +172,10 @@ public class CarSelect : MonoBehaviour
     public void goBuyCar()
     {
         FindObjectOfType<AudioManager>().soundSfx("button1");
-        // With 5000 coins and a price of 3000, countX is 2000. A balance of exactly the price is
+        // With 5000 coins and a price of 3000, coinsLeft is 2000. A balance of exactly the price is
         // enough, leaving 0.
-        int countX = PlayerPrefs.GetInt(MManager.coinKey)- carInfoManager.carPrices[carPrefIndex];
-        if (countX >= 0)
+        int coinsLeft = PlayerPrefs.GetInt(MManager.coinKey)- carInfoManager.carPrices[carPrefIndex];
+        if (coinsLeft >= 0)
         {
             carInv = PlayerPrefs.GetString(MManager.carIventory);
             // Each purchase appends "index," so the string keeps a trailing comma. Split then
@@ -184,8 +184,8 @@ public class CarSelect : MonoBehaviour
             PlayerPrefs.SetString(MManager.carIventory, newInv);
             // carCheck is refreshed so the arrows show the car as owned without a reload.
             carCheck = newInv.Split(',').ToList();
-            PlayerPrefs.SetInt(MManager.coinKey, countX);
-            MManager.coinText.text = countX.ToString();
+            PlayerPrefs.SetInt(MManager.coinKey, coinsLeft);
+            MManager.coinText.text = coinsLeft.ToString();
             BuyCar.gameObject.SetActive(false);
             PlayCar.gameObject.SetActive(true);
             FindObjectOfType<AudioManager>().soundSfx("gasfx");

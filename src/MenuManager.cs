@@ -21,7 +21,7 @@ public class MenuManager : MonoBehaviour {
 	public Text rankText;
 
 	public InputField giftField;
-	private string giftCode;
+	private string giftPath;
 	private string codeUpper;
 
 	public int giftCoin;
@@ -159,7 +159,7 @@ public class MenuManager : MonoBehaviour {
 
 		codeUpper = giftField.text.ToUpper();
 
-		giftCode = "//gift[@name='" + codeUpper + "']/message";
+		giftPath = "//gift[@name='" + codeUpper + "']/message";
 
 		if (giftField.text != null && giftField.text.Length >= 3 && codeUpper.IndexOf ('\'') < 0) { // promosyon kod textbox kontrol islemi, input 3 poziston azsa uyari
 			XmlDocument docu = new XmlDocument(); 
@@ -174,10 +174,10 @@ public class MenuManager : MonoBehaviour {
 				docu = new XmlDocument();
 			}
 
-			XmlNode citeNode = docu.SelectSingleNode(giftCode); // giftcode cagri
+			XmlNode giftNode = docu.SelectSingleNode(giftPath); // giftcode cagri
 
 
-			if (citeNode != null && PlayerPrefs.GetInt (giftKey) == 0) { // eger gifit kod varsa ve daha once alinmadiginda
+			if (giftNode != null && PlayerPrefs.GetInt (giftKey) == 0) { // eger gifit kod varsa ve daha once alinmadiginda
 
 				PlayerPrefs.SetInt (giftKey, 1); // giftKey degerini degistir SetInt (kaydetme islemi direct phone) 
 
@@ -198,7 +198,7 @@ public class MenuManager : MonoBehaviour {
 
 
 				// mes filitre parse ciktiyi
-				mesCheck = citeNode.InnerText.Split (' ').ToList ();
+				mesCheck = giftNode.InnerText.Split (' ').ToList ();
 				codeMessage.text = mesCheck [0] + codeMessage.text; // promosyon kod tipine gore mesaj yazdir
 
 				// canvas okey aktif
