@@ -35,8 +35,7 @@ public class NavigationManager : MonoBehaviour {
 	void Update () {
 
 		if (MManager.targetActive) { // eger park hedefi aktifse, ceceksek
-			Vector3 targetpos = MManager.targetPark.position; // playerı verilen cekme noktasini cek
-			agentPos.destination = targetpos; // ve arac hedef ver
+			agentPos.destination = MManager.targetPark.position; // verilen park noktasini arac hedef ver
 			pathDraw (); // path ciz
 
 
