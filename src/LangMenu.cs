@@ -313,13 +313,13 @@ public class LangMenu : MonoBehaviour
         mmcText.text = mmtitle[langIndex];
 
 
-        string[] coditetitle = { "CODE",
+        string[] codetitle = { "CODE",
                                 "CODE",
                                 "КОД",
                                 "CÓDIGO",
                                 "KOD"
         };
-        opCodetitle.text = coditetitle[langIndex];
+        opCodetitle.text = codetitle[langIndex];
 
 
         string[] buttonSended = { "SEND",
